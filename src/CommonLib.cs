@@ -635,8 +635,8 @@ namespace SelleRel
         private static bool IsPathInFolder(string folder, string path)
         {
             string basePath = Path.GetFullPath(folder + "\\");
-            if (!basePath.EndsWith("\\"))
-                basePath += "\\";
+            if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                basePath += Path.DirectorySeparatorChar;
             return Path.GetFullPath(path).StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
         }
         #endregion
