@@ -246,7 +246,9 @@ namespace SelleRel
                     ms.Position = 0;
                     using (GZipStream zip = new GZipStream(ms, CompressionMode.Decompress))
                     {
-                        zip.Read(buffer, 0, buffer.Length);
+                        int offset = 0, size;
+                        while (offset < buffer.Length && (size = zip.Read(buffer, offset, buffer.Length - offset)) > 0)
+                            offset += size;
                     }
 
                     return Encoding.UTF8.GetString(buffer);
@@ -387,6 +389,7 @@ namespace SelleRel
                 dtData = otdbConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
                 if (dtData == null)
                 {
+                    otdbConnection.Close();
                     return null;
                 }
                 String[] sheetNames = new String[dtData.Rows.Count];
@@ -592,6 +595,7 @@ namespace SelleRel
                     fsEncrypt = File.OpenRead(compressedFile); // Đọc file muốn zip vào Stream
                     obuffer = new byte[fsEncrypt.Length]; // khởi tạo byte để chuyển stream sang
                     fsEncrypt.Read(obuffer, 0, obuffer.Length); // chuyển stream sang Byte
+                    fsEncrypt.Close();
                     oZipOutputStream.Write(obuffer, 0, obuffer.Length); // luu lại file zip
                 }
             }
@@ -712,13 +716,14 @@ namespace SelleRel
 
             ZipEntry oZipEntry;
 
-            oZipEntry = new ZipEntry(fileInputpath.Remove(0, trimLength));
+            oZipEntry = new ZipEntry(IsPathInFolder(Path.GetDirectoryName(outputPathAndFile), fileInputpath) ? fileInputpath.Remove(0, trimLength) : Path.GetFileName(fileInputpath));
             oZipOutputStream.PutNextEntry(oZipEntry);
             if (!fileInputpath.EndsWith("/")) // if a file ends with '/' its a directory
             {
                 ostream = File.OpenRead(fileInputpath);
                 obuffer = new byte[ostream.Length];
                 ostream.Read(obuffer, 0, obuffer.Length);
+                ostream.Close();
                 oZipOutputStream.Write(obuffer, 0, obuffer.Length);
             }
             oZipOutputStream.Finish();

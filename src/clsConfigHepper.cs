@@ -59,6 +59,7 @@ namespace SelleRel
             catch (Exception ex)
             {
                 var strErr = ex.Message;
+                throw;
             }
         }
     }

@@ -139,7 +139,7 @@ namespace SelleRel.Tests
 
             byte[] before = File.ReadAllBytes(strPath);
             Assert.Equal("", clsConfigHepper.GetConfig(strPath, "Missing"));
-            clsConfigHepper.EditConfig(strPath, "Missing", "x");
+            Assert.ThrowsAny<Exception>(() => clsConfigHepper.EditConfig(strPath, "Missing", "x"));
             Assert.Equal(before, File.ReadAllBytes(strPath));
             Assert.Equal("", clsConfigHepper.GetConfig(strPath + ".none", "ConnectionString"));
             File.Delete(strPath);

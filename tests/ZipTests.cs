@@ -23,6 +23,7 @@ namespace SelleRel.Tests
             File.WriteAllText(Path.Combine(strFolder, "sub", "b.txt"), "B");
 
             CommonLib.ZipFolder(strFolder, "backup.zip");
+            File.AppendAllText(Path.Combine(strFolder, "sub", "b.txt"), "2");
             CommonLib.UnZipFolder(strFolder + @"\backup.zip", strOut, true);
 
             Assert.Equal("A", File.ReadAllText(Path.Combine(strOut, "a.txt")));
@@ -39,6 +40,7 @@ namespace SelleRel.Tests
             File.WriteAllText(Path.Combine(strFolder, "report.xml"), "<Report/>");
 
             CommonLib.ZipFile(strFolder + @"\report.xml", strFolder + @"\report.zip");
+            File.AppendAllText(Path.Combine(strFolder, "report.xml"), " ");
             CommonLib.UnZipFile(strFolder + @"\report.zip", strOut, false);
 
             Assert.Equal("<Report/>", File.ReadAllText(Path.Combine(strOut, "report.xml")));
