@@ -275,18 +275,15 @@ namespace SelleRel
         public static string CalculateCheckSum(string strData)
         {
             string strOutPut = String.Empty;
-            string strInput = strData;
-            int len = 0;
-            len = strInput.Length;
+            int len = strData.Length;
             int Hash = 0;
-            int One = 1;
-            for (int i = len - 1 + 0; i >= 0 + 0; i--)
+            int multiplier = 1;
+            for (int i = len - 1; i >= 0; i--)
             {
-                Hash += strInput[i] * One;
-                int Temp = (One << 5);
-                One = Temp - One;
+                Hash += strData[i] * multiplier;
+                multiplier = (multiplier << 5) - multiplier;
             }
-            strOutPut = Hash.ToString(); ;
+            strOutPut = Hash.ToString();
             return strOutPut;
         }
         #endregion
@@ -300,9 +297,8 @@ namespace SelleRel
         public static bool VerifyCheckSum(string strData, string strCheckSumCode)
         {
             bool BReturn = false;
-            string strInput = strData;
-            string strcheckSum = CalculateCheckSum(strInput);
-            if (strcheckSum.ToString().CompareTo(strCheckSumCode) == 0)
+            string strcheckSum = CalculateCheckSum(strData);
+            if (strcheckSum.CompareTo(strCheckSumCode) == 0)
             {
                 BReturn = true;
             }
