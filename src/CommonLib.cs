@@ -412,10 +412,10 @@ namespace SelleRel
             {
                 Directory.CreateDirectory(LOG_DIRECTORY);
             }
-            string filename = DateTime.Now.ToShortDateString().ToString() + " " + DateTime.Now.ToLongTimeString().ToString() + " ==> ";
+            string strLogTime = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString() + " ==> ";
             string strFileName = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
             StreamWriter sw = new StreamWriter(LOG_DIRECTORY + LOG_FILE_NAME + strFileName + ".txt", true);
-            sw.WriteLine(filename + sErrMsg);
+            sw.WriteLine(strLogTime + sErrMsg);
             sw.WriteLine("==========================================================================================================================================");
             sw.Flush();
             sw.Close();
@@ -499,7 +499,7 @@ namespace SelleRel
                         {
                             GroupCollection groups = match.Groups;
                             index = groups[0].Index + dangerwords[i].Length + j;
-                            strValue = strValue.Substring(0, index - 1) + "&nbsp;" + strValue.Substring(strValue.Length - (strValue.Length - index), strValue.Length - index);
+                            strValue = strValue.Substring(0, index - 1) + "&nbsp;" + strValue.Substring(index);
                             j += 5;
                         }
                     }
@@ -509,7 +509,7 @@ namespace SelleRel
 
             else
             {
-                return (string)strValue;
+                return strValue;
             }
         }
         #endregion
