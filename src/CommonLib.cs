@@ -323,17 +323,16 @@ namespace SelleRel
         {
             try
             {
-                OleDbConnection otdbConnection = new OleDbConnection();
-                DataTable dtExcel = new DataTable();
+                OleDbConnection oledbConnection = new OleDbConnection();
                 string connectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + strExcelFileName + ";Extended Properties=" + Convert.ToChar(34).ToString() + "Excel 12.0;HDR=No;IMEX=1;TypeGuessRows=0;ImportMixedTypes=Text" + Convert.ToChar(34).ToString();
 
-                otdbConnection.ConnectionString = connectionString;
+                oledbConnection.ConnectionString = connectionString;
                 string strSql = "select * from [" + strSheetName.Replace("]", "]]") + "]";
-                OleDbDataAdapter oledbDataAdapter = new OleDbDataAdapter(strSql, otdbConnection);
-                dtExcel = new DataTable(strSheetName);
+                OleDbDataAdapter oledbDataAdapter = new OleDbDataAdapter(strSql, oledbConnection);
+                DataTable dtExcel = new DataTable(strSheetName);
                 oledbDataAdapter.FillSchema(dtExcel, SchemaType.Source);
                 oledbDataAdapter.Fill(dtExcel);
-                otdbConnection.Close();
+                oledbConnection.Close();
 
                 return dtExcel;
             }
@@ -349,17 +348,16 @@ namespace SelleRel
         {
             try
             {
-                OleDbConnection otdbConnection = new OleDbConnection();
-                DataTable dtExcel = new DataTable();
+                OleDbConnection oledbConnection = new OleDbConnection();
                 string connectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + strExcelFileName + ";Extended Properties=" + Convert.ToChar(34).ToString() + "Excel 12.0;HDR=No;IMEX=1;TypeGuessRows=0;ImportMixedTypes=Text" + Convert.ToChar(34).ToString();
 
-                otdbConnection.ConnectionString = connectionString;
+                oledbConnection.ConnectionString = connectionString;
                 string strSql = "select * from [" + strSheetName.Replace("]", "]]") + "]";
-                OleDbDataAdapter oledbDataAdapter = new OleDbDataAdapter(strSql, otdbConnection);
-                dtExcel = new DataTable(strSheetName);
+                OleDbDataAdapter oledbDataAdapter = new OleDbDataAdapter(strSql, oledbConnection);
+                DataTable dtExcel = new DataTable(strSheetName);
                 oledbDataAdapter.FillSchema(dtExcel, SchemaType.Source);
                 oledbDataAdapter.Fill(dtExcel);
-                otdbConnection.Close();
+                oledbConnection.Close();
                 return dtExcel;
             }
             catch (Exception ex)
@@ -377,15 +375,15 @@ namespace SelleRel
         {
             try
             {
-                OleDbConnection otdbConnection = new OleDbConnection();
+                OleDbConnection oledbConnection = new OleDbConnection();
                 DataTable dtData = null;
                 string connectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + strExcelFileName + ";Extended Properties=" + Convert.ToChar(34).ToString() + "Excel 12.0;HDR=Yes" + Convert.ToChar(34).ToString();
-                otdbConnection.ConnectionString = connectionString;
-                otdbConnection.Open();
-                dtData = otdbConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
+                oledbConnection.ConnectionString = connectionString;
+                oledbConnection.Open();
+                dtData = oledbConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
                 if (dtData == null)
                 {
-                    otdbConnection.Close();
+                    oledbConnection.Close();
                     return null;
                 }
                 String[] sheetNames = new String[dtData.Rows.Count];
@@ -395,7 +393,7 @@ namespace SelleRel
                     sheetNames[i] = dr["TABLE_NAME"].ToString();
                     i++;
                 }
-                otdbConnection.Close(); // close coneection 
+                oledbConnection.Close(); // close connection
                 return sheetNames;
             }
             catch (Exception ex)
