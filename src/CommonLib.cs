@@ -645,28 +645,26 @@ namespace SelleRel
             if (password != null && password != String.Empty)
                 s.Password = password;
 
-            string directoryName = string.Empty;
             ZipEntry theEntry;
             while ((theEntry = s.GetNextEntry()) != null)
             {
-                string directoryName1 = outputFolder;
                 string fileName = Path.GetFileName(theEntry.Name);
                 // create directory 
-                if (directoryName1 != "")
+                if (outputFolder != "")
                 {
-                    Directory.CreateDirectory(directoryName1);
+                    Directory.CreateDirectory(outputFolder);
                 }
                 if (fileName != String.Empty && theEntry.Name.IndexOf(".ini") < 0)
                 {
-                    string fullPath = directoryName1 + "\\" + theEntry.Name;
+                    string fullPath = outputFolder + "\\" + theEntry.Name;
                     fullPath = fullPath.Replace("\\ ", "\\");
-                    if (!IsPathInFolder(directoryName1, fullPath))
+                    if (!IsPathInFolder(outputFolder, fullPath))
                         continue;
                     string fullDirPath = Path.GetDirectoryName(fullPath);
                     if (!Directory.Exists(fullDirPath)) Directory.CreateDirectory(fullDirPath);
                     FileStream streamWriter = File.Create(fullPath);
                     int size = 2048;
-                    byte[] data = new byte[2048];
+                    byte[] data = new byte[size];
                     while (true)
                     {
                         size = s.Read(data, 0, data.Length);
@@ -733,28 +731,26 @@ namespace SelleRel
             ZipInputStream s = new ZipInputStream(File.OpenRead(zipPathAndFile));
             s.Password = strPasswordEnCrypt;
 
-            string directoryName = string.Empty;
             ZipEntry theEntry;
             while ((theEntry = s.GetNextEntry()) != null)
             {
-                string directoryName1 = outputFolder;
                 string fileName = Path.GetFileName(theEntry.Name);
                 // create directory 
-                if (directoryName1 != "")
+                if (outputFolder != "")
                 {
-                    Directory.CreateDirectory(directoryName1);
+                    Directory.CreateDirectory(outputFolder);
                 }
                 if (fileName != String.Empty && theEntry.Name.IndexOf(".ini") < 0)
                 {
-                    string fullPath = directoryName1 + "\\" + theEntry.Name;
+                    string fullPath = outputFolder + "\\" + theEntry.Name;
                     fullPath = fullPath.Replace("\\ ", "\\");
-                    if (!IsPathInFolder(directoryName1, fullPath))
+                    if (!IsPathInFolder(outputFolder, fullPath))
                         continue;
                     string fullDirPath = Path.GetDirectoryName(fullPath);
                     if (!Directory.Exists(fullDirPath)) Directory.CreateDirectory(fullDirPath);
                     FileStream streamWriter = File.Create(fullPath);
                     int size = 2048;
-                    byte[] data = new byte[2048];
+                    byte[] data = new byte[size];
                     while (true)
                     {
                         size = s.Read(data, 0, data.Length);
