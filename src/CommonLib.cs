@@ -22,7 +22,7 @@ namespace SelleRel
         private const string LOG_FILE_NAME = @"\ErrorLog";
         private static string strPasswordEnCrypt = "<ENCRYPTION_PASSWORD>";
         #region ham_ ma hoa mot chieu (1 chieu)
-        #region EncodeStringBySHA1(string str)
+        #region EncryptStringBySHA1(string str)
         /// <summary>
         /// mã hóa mật khẩu sử dụng thuật toán SHA-1(Secure Hash Algorithm)
         /// SHA-1 là thuật toán mã hóa 1 chiều, không thể giả mã ngược lại
@@ -456,7 +456,7 @@ namespace SelleRel
             }
         }
 
-        #region SafeSqlLiteral(object theValue, int theLevel)
+        #region SafeSqlLiteral(object theValue, object theLevel)
         /// <summary>
         /// Hàm SafeSqlLiteral: hàm giúp ngăn chặn các hình thức SQL Injection
         /// Tham số theValue sẽ truyền vào giá trị chuỗi cần check SQL injection
@@ -544,7 +544,7 @@ namespace SelleRel
         }
         #endregion
 
-        #region ZipFolder(string inputFolderPath, string outputPath)
+        #region ZipFolder(string inputFolderPath, string outputPathAndFile)
         public static void ZipFolder(string inputFolderPath, string outputPathAndFile)
         {
             ZipFiles(inputFolderPath, outputPathAndFile, strPasswordEnCrypt);
@@ -558,7 +558,7 @@ namespace SelleRel
         #endregion
         #region hàm thực hiện nén và giải nén
 
-        #region ZipFiles(string inputFolderPath, string outputFolderPath, string password)
+        #region ZipFiles(string inputFolderPath, string outputPathAndFile, string password)
         private static void ZipFiles(string inputFolderPath, string outputPathAndFile, string password)
         {
             File.Delete(inputFolderPath + "\\" + outputPathAndFile);
@@ -686,7 +686,7 @@ namespace SelleRel
         #endregion
         #region nen va giai nen 1 file duy nhat
         #region ham_ zip_& unzip_ files
-        #region ZipFile(string inputData, string outputPathAndFile)// neu inputFolderPath la duong dan file
+        #region ZipFile(string inputFolderPath, string outputPathAndFile)// neu inputFolderPath la duong dan file
         public static void ZipFile(string inputFolderPath, string outputPathAndFile)
         {
 
