@@ -37,9 +37,8 @@ namespace SelleRel
             {
                 SHA1 sha = SHA1.Create();
                 ASCIIEncoding encoding = new ASCIIEncoding();
-                byte[] stream = null;
-                stream = encoding.GetBytes(str);
-                sha.ComputeHash(stream);
+                byte[] bytes = encoding.GetBytes(str);
+                sha.ComputeHash(bytes);
                 strOutput = Convert.ToBase64String(sha.Hash);
             }
             catch (Exception ex)
